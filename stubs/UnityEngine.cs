@@ -124,7 +124,7 @@ public static class Application
 {
     public static string dataPath => Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory);
 
-    public static string persistentDataPath => dataPath;
+    public static string persistentDataPath => Directory.CreateDirectory(dataPath + "/Persistent").FullName;
 
     public static void Quit() => Player.Quit();
 }

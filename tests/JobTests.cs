@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests
 {
     const string saved = "{\"choices\":[\"1\",\"-1\",\"3\",\"-1\",\"-1\"]}";
-    static readonly string path = Path.Combine(Application.dataPath, "SD.json");
+    static readonly string path = Path.Combine(Application.persistentDataPath, "SD.json");
 
     public JobTests()
     {

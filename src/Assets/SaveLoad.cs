@@ -29,7 +29,7 @@ public class SaveLoad : MonoBehaviour
 
 
         #region 🌠 ⬤ JSON ⬤ 🌠
-        jsonPath = Application.dataPath + Path.AltDirectorySeparatorChar + "SD.json";
+        jsonPath = Application.persistentDataPath + Path.AltDirectorySeparatorChar + "SD.json";
         jsonPersistentPath = Application.persistentDataPath + Path.AltDirectorySeparatorChar + "SD.json";
         #endregion
     }
