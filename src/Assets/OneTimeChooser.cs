@@ -32,9 +32,9 @@ public class OneTimeChooser : MonoBehaviour
             }
         }
 
-        ColorBlock thing = chosenOne.colors;
-        thing.normalColor = Color.green;
-        chosenOne.colors = thing;
+        ColorBlock chosenColors = chosenOne.colors;
+        chosenColors.normalColor = Color.green;
+        chosenOne.colors = chosenColors;
 
         for (int i = 0; i < buttons.Length; i++)
             if (buttons[i] == chosenOne)
