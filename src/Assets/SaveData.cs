@@ -14,9 +14,9 @@ public class SaveData : MonoBehaviour
 
         if (AnswerSheet.instance && AnswerSheet.instance.answerThingiesParent != null)
         {
-            var chooses = AnswerSheet.instance.answerThingiesParent.GetComponentsInChildren<OneTimeChooser>();
+            var choosers = AnswerSheet.instance.answerThingiesParent.GetComponentsInChildren<OneTimeChooser>();
             
-            foreach(var eachChooser in chooses)
+            foreach(var eachChooser in choosers)
             {
                 choices.Add(eachChooser.choiceMade.ToString());
             }
@@ -27,13 +27,13 @@ public class SaveData : MonoBehaviour
     {
         if (AnswerSheet.instance && AnswerSheet.instance.answerThingiesParent != null)
         {
-            var chooses = AnswerSheet.instance.answerThingiesParent.GetComponentsInChildren<OneTimeChooser>();
+            var choosers = AnswerSheet.instance.answerThingiesParent.GetComponentsInChildren<OneTimeChooser>();
 
-            Debug.Log(string.Format("OTC length: {0} ; Choices: {1}", chooses.Length, this.choices.Count));
+            Debug.Log(string.Format("OTC length: {0} ; Choices: {1}", choosers.Length, this.choices.Count));
 
-            for (int i = 0; i < Mathf.Clamp(choices.Count, 0, chooses.Length); i++)
+            for (int i = 0; i < Mathf.Clamp(choices.Count, 0, choosers.Length); i++)
             {
-                chooses[i].Set_Choice_Directly(Int32.Parse(choices[i].ToString()));
+                choosers[i].Set_Choice_Directly(Int32.Parse(choices[i].ToString()));
             }
         }
     }
