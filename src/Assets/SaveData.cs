@@ -33,7 +33,7 @@ public class SaveData : MonoBehaviour
 
             for (int i = 0; i < Mathf.Clamp(choices.Count, 0, choosers.Length); i++)
             {
-                choosers[i].Set_Choice_Directly(Int32.Parse(choices[i].ToString()));
+                choosers[i].Set_Choice_Directly(Int32.Parse(choices[i]));
             }
         }
     }
